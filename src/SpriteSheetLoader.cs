@@ -1,0 +1,116 @@
+using System.Collections.Generic;
+using System.IO;
+using Sce.PlayStation.Core;
+using Sce.PlayStation.Core.Graphics;
+
+namespace MagicPlanetSnack
+{
+	public class SpriteSheetLoader
+	{
+		private List<SpriteData> m_spriteData;
+		
+		private static int GetInt(FileStream hStream)
+		{
+			string tempString = "";
+			char c = (char)hStream.ReadByte();
+			
+			while (c != ' ' && c != '\n' && c != '\uffff')
+			{
+				tempString += c;
+				c = (char)hStream.ReadByte();
+			}
+			
+			return int.Parse(tempString);
+		}
+		
+		private static void SkipBytes(FileStream hStream, int bytesToSkip)
+		{
+			for(int i = 0; i < bytesToSkip; ++i)
+				hStream.ReadByte();
+		}
+		
+		/*Example in file:
+		mud_rd_4w 864 0 144 160
+  		mud_rd_4w_b 1008 0 144 160
+  		mud_rd_4w_c 1152 0 144 160
+  		mud_rd_4w_d 0 160 144 160*/
+		
+		public bool LoadSpriteSheet(string fileName)
+		{
+			// The list is reset even when the file is missing, so GetDataForImage afterwards finds
+			// nothing and returns null.
+			m_spriteData = new List<SpriteData>();
+			
+			if(File.Exists(fileName))
+			{
+   		 		FileStream hFile = File.OpenRead(fileName);
+                if (hFile != null)
+       			{
+            	    while (hFile.Position != hFile.Length)
+            	    {
+						string tempString = "";
+						char c = (char)hFile.ReadByte();
+						while (c != ' ' && c != '\n')
+						{
+							tempString += c;
+							c = (char)hFile.ReadByte();
+						}
+						
+						// Skips two bytes after the name, so each name must be followed by exactly
+						// that much separator before x.
+						SkipBytes(hFile, 2);
+						
+						SpriteData t = new SpriteData();
+						t.name = tempString;
+						t.x = GetInt(hFile);
+						t.y = GetInt(hFile);
+						t.width = GetInt(hFile);
+						t.height = GetInt(hFile);
+						m_spriteData.Add(t);
+						
+            	    }
+       			}
+				hFile.Close();
+				return true;
+			}
+			return false;
+		}
+		
+		/// <summary>
+		/// Linear search by exact name. Returns null when there is no match.
+		/// </summary>
+		public SpriteData GetDataForImage(string imgName)
+		{
+			for(int i = 0; i < m_spriteData.Count; ++i)
+			{
+				if(m_spriteData[i].name == imgName)
+					return m_spriteData[i];
+			}
+			return null;
+		}
+		
+	}
+	
+	public class SpriteData
+	{
+		public string name;
+		public int x;
+		public int y;
+		public int width;
+		public int height;
+		
+		public static SpriteData Empty()
+		{
+			SpriteData d = new SpriteData();
+			d.x = 0;
+			d.y = 0;
+			d.width = 0;
+			d.height = 0;
+			
+			return d;
+		}
+		
+	}
+	
+	
+}
