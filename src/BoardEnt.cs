@@ -23,7 +23,7 @@ namespace MagicPlanetSnack
         private Scene m_scene;
         protected bool m_isAlive = true;
 
-        public BoardEnt(MPSGameData data, ObjectType type, Scene scene, int layer)
+        public BoardEnt(MPSGameData data, ObjectType type, Scene scene, int layer = 0)
             : base(null, null, 1, 1, data.SpriteList, layer)
         {
             m_scene = scene;

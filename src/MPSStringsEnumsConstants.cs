@@ -130,6 +130,24 @@ namespace MagicPlanetSnack
 	}
 
 	//-----------------
+	// Sort Layers
+	//-----------------
+
+	public enum MPSSortLayers
+	{
+		GROUND_OBJECTS		= 1,
+		BACKGROUND_OBJECTS	= 4
+	}
+
+	/// <summary>
+	/// Constants rather than an enum, since the values are passed straight as int layers.
+	/// </summary>
+	public static class MPSFontSize
+	{
+		public const int x4 = 4;
+	}
+
+	//-----------------
 	// Sounds
 	//-----------------
 	

@@ -79,10 +79,10 @@ namespace MagicPlanetSnack
 			
 			m_bgmPlayer = bgm.CreatePlayer();
 			
-			// The size must be at least MPSSounds.numMPSSounds, because the player loop below
+			// The size must be at least MPSSounds.NumSounds, because the player loop below
 			// calls CreatePlayer on every index up to that count.
 			m_sounds = new Sound[23];
-			m_sounds[(int)MPSSounds.CatHit] = new Sound("Application/sound/alt_death.wav");
+			m_sounds[(int)MPSSounds.AltDeath] = new Sound("Application/sound/alt_death.wav");
 			m_sounds[(int)MPSSounds.Death] = new Sound("Application/sound/death.wav");
 			m_sounds[(int)MPSSounds.ExplodeBass] = new Sound("Application/sound/explode_bass.wav");
 			m_sounds[(int)MPSSounds.ExplodeMid] = new Sound("Application/sound/explode_mid.wav");
@@ -102,17 +102,17 @@ namespace MagicPlanetSnack
 			m_sounds[(int)MPSSounds.TrollWake] = new Sound("Application/sound/troll_wake.wav");
 			m_sounds[(int)MPSSounds.TV] = new Sound("Application/sound/tv.wav");
 			m_sounds[(int)MPSSounds.WizardBomb] = new Sound("Application/sound/wizard_bomb.wav");
-			m_sounds[(int)MPSSounds.WizardDeactivate] = new Sound("Application/sound/wizard_deact.wav");
+			m_sounds[(int)MPSSounds.WizardDeact] = new Sound("Application/sound/wizard_deact.wav");
 			m_sounds[(int)MPSSounds.WizardEat] = new Sound("Application/sound/wizard_eat.wav");
-			m_sounds[(int)MPSSounds.FenviRiaIntro] = new Sound("Application/sound/fenviriaintro.wav");
+			m_sounds[(int)MPSSounds.FenreTro] = new Sound("Application/sound/fenviriaintro.wav");
 			
 			// Each zone first resumes from the start of its own section.
 			m_bgmPositions = new double[4];
 			for(int i = 0; i < 4; ++i)
 				m_bgmPositions[i] = m_bgmSheetInfos[i].startTime;
 			
-			m_soundPlayers = new SoundPlayer[(int)MPSSounds.numMPSSounds];
-			for(int i = 0; i < (int)MPSSounds.numMPSSounds; ++i)
+			m_soundPlayers = new SoundPlayer[(int)MPSSounds.NumSounds];
+			for(int i = 0; i < (int)MPSSounds.NumSounds; ++i)
 				m_soundPlayers[i] = m_sounds[i].CreatePlayer();
 			
 			// Debug mode 3 means no sound, so the sounds are loaded but music never starts.
