@@ -102,6 +102,9 @@ namespace MagicPlanetSnack
             m_currAnimation[2] = MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("end1_2");
             m_currAnimation[3] = MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("end1_3");
 
+            m_pictureEnt = new Entity(MPSAssets.Instance.SpriteSheetTexture, null, 1.0f, 1.0f, Director.Instance.CurrentScene, 1);
+            m_pictureEnt.SetTexture(MPSAssets.Instance.SpriteSheetTexture, m_currAnimation[0], Director.Instance.CurrentScene);
+
             m_textSnack = new TextObject[3];
             m_textSnack[0] = new TextObject("YOU ARE", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
             // Text X is minus half its own width, which centres it; Y gives one row per line, from
@@ -130,9 +133,8 @@ namespace MagicPlanetSnack
             //Wizard animation
             if (m_animationTimer < 0 && m_currAnimNum < 3 && m_pictureEnt != null)
             {
-                // Only runs while m_pictureEnt is set. It is null from the start and nothing here
-                // assigns it, so the wizard frames only advance if the entity is created
-                // elsewhere.
+                // Runs on the first three slides; Initialize creates the picture on the first
+                // frame.
                 m_currentFrame++;
                 m_currentFrame %= m_currAnimation.Length;
                 // The old entity is destroyed before the new one is made, so only one wizard
