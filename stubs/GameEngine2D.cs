@@ -58,27 +58,22 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D
 
 	public class Node
 	{
-		public Node Parent { get; private set; }
 		public int Order { get; private set; }
 		public List<Node> Children { get; } = new List<Node>();
 
 		public void AddChild(Node child, int order = 0)
 		{
-			child.Parent = this;
 			child.Order = order;
 			Children.Add(child);
 		}
 
 		public void RemoveChild(Node child, bool doCleanup)
 		{
-			if (Children.Remove(child))
-				child.Parent = null;
+			Children.Remove(child);
 		}
 
 		public void RemoveAllChildren(bool doCleanup)
 		{
-			foreach (Node child in Children)
-				child.Parent = null;
 			Children.Clear();
 		}
 	}
@@ -90,11 +85,8 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D
 
 	public class SpriteList : Node
 	{
-		public TextureInfo TextureInfo { get; private set; }
-
 		public SpriteList(TextureInfo textureInfo)
 		{
-			TextureInfo = textureInfo;
 		}
 	}
 
@@ -112,11 +104,9 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D
 		public Vector2 Position;
 		public Quad Quad;
 		public Quad UV;
-		public TextureInfo TextureInfo { get; private set; }
 
 		public SpriteUV(TextureInfo textureInfo)
 		{
-			TextureInfo = textureInfo;
 		}
 
 		/// <summary>
@@ -182,16 +172,16 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D.Base
 {
 	public class TextureInfo
 	{
-		public Texture2D Texture { get; private set; }
+		Texture2D m_texture;
 
 		public TextureInfo(Texture2D texture)
 		{
-			Texture = texture;
+			m_texture = texture;
 		}
 
 		public Vector2 TextureSizef
 		{
-			get { return Texture == null ? Vector2.Zero : new Vector2(Texture.Width, Texture.Height); }
+			get { return m_texture == null ? Vector2.Zero : new Vector2(m_texture.Width, m_texture.Height); }
 		}
 	}
 }
