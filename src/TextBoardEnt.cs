@@ -76,7 +76,7 @@ namespace MagicPlanetSnack
             ret = base.Update( timeStep );
 
             // float me up
-            this.Pos = Pos - new Vector2( 0.0f , 3 * timeStep );
+            this.Pos = Pos + new Vector2( 0.0f , 3 * timeStep );
 
             // The Pos setter already copies the position to the text; this repeats it.
             m_text.Pos = this.Pos;

@@ -91,6 +91,11 @@ namespace MagicPlanetSnack.Tests
 			Assert.Equal(TileType.TILE_USED, Game.Probe(data).Type);
 			Assert.Contains("500", Game.Texts());
 			Assert.Contains(Game.Sprites(), s => s.Name == "hyper1_0");
+
+			// The score floats up off the still board.
+			float y = Game.Sprites().First(s => s.Name == "small_font_21").Pos.Y;
+			Game.Frames(10);
+			Assert.True(Game.Sprites().First(s => s.Name == "small_font_21").Pos.Y > y + 0.4f);
 		}
 
 		[Fact]
