@@ -192,6 +192,80 @@ namespace MagicPlanetSnack.Tests
 		}
 	}
 
+	public class EnemyRuleTests
+	{
+		[Fact]
+		public void ASatelliteFiresAMineAndTwoBulletsAMineNearThePlayerBurstsAndABulletCostsALife()
+		{
+			MPSGameData data = Game.Play();
+			Satellite satellite = new Satellite(data, Game.Scene);
+			satellite.Pos = new Vector2(2.0f, 6.5f);
+			Game.Frames(1);
+			Assert.Single(data.BoardEnts.OfType<Mine>());
+			Assert.Equal(2, data.BoardEnts.OfType<Bullet>().Count());
+
+			// Level with the spot the player eats, so the burst's left bullet flies into it.
+			Mine mine = new Mine(data, Game.Scene);
+			mine.Pos = data.Player.Pos + new Vector2(1.5f, 0.5f);
+			Game.Frames(1);
+			Assert.DoesNotContain(mine, data.BoardEnts);
+			Assert.True(data.BoardEnts.OfType<Bullet>().Count() >= 6);
+
+			Game.Frames(30);
+			Assert.Equal(2, data.NumLives);
+		}
+
+		[Fact]
+		public void TrollsComeFromTheSecondPlanetAndOneThatReachesThePlayerCostsALifeThroughInvincibility()
+		{
+			MPSGameData data = Game.Play();
+			Assert.Equal(0.0f, data.CurrTrollChance);
+			Game.SetField(data, "m_currType", 22);
+			data.RowsSpawned = 999;
+			Game.Frames(1);
+			Assert.Equal(0.01f, data.CurrTrollChance);
+
+			Troll troll = new Troll(data, Game.Scene, data.Player.Pos + new Vector2(0.0f, 0.5f + 2 * data.TileHeight));
+			Game.Frames(1);
+			Assert.True((bool)Game.Field(troll, "m_activated"));
+			data.Player.MakeInvincible(10.0f);
+			Game.Frames(60);
+			Assert.DoesNotContain(troll, data.BoardEnts);
+			Assert.Equal(2, data.NumLives);
+		}
+
+		[Fact]
+		public void WizardBombsFallFromTheCityStretchUntilTheSurfaceAndBlowTilesAway()
+		{
+			MPSGameData data = Game.Play();
+			Game.SetField(data, "m_currType", 3);
+			data.RowsSpawned = 999;
+			Game.Frames(1);
+			Assert.Equal(TileType.TILE_SURF_REV, data.TileToSpawn);
+			Assert.True(data.DropWizBombs);
+
+			WizardBomb bomb = null;
+			for (int i = 0; i < 660 && bomb == null; i++)
+			{
+				Game.Frames(1);
+				bomb = data.BoardEnts.OfType<WizardBomb>().FirstOrDefault();
+			}
+			Assert.NotNull(bomb);
+			BoardTile[] tiles = data.CheckTileCollision(bomb.Pos, 1.0f, 1.0f).ToArray();
+			foreach (BoardTile tile in tiles)
+				tile.RespawnTile(TileType.TILE_CRUST);
+			Game.Frames(100);
+			Assert.DoesNotContain(bomb, data.BoardEnts);
+			Assert.Contains(tiles, t => t.Type == TileType.TILE_USED);
+
+			Game.SetField(data, "m_currType", 16);
+			data.RowsSpawned = 999;
+			Game.Frames(1);
+			Assert.Equal(TileType.TILE_SURF, data.TileToSpawn);
+			Assert.False(data.DropWizBombs);
+		}
+	}
+
 	public class MenuRuleTests
 	{
 		[Fact]
