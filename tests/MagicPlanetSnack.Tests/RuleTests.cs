@@ -29,6 +29,19 @@ namespace MagicPlanetSnack.Tests
 		}
 	}
 
+	public class ApplicationDataTests
+	{
+		[Fact]
+		public void EveryFrameTheGameAndItsFontsLookUpIsOnTheSheet()
+		{
+			MPSGameData data = Game.Play();
+			foreach (object owner in new object[] { data, data.TextManager })
+				foreach (System.Reflection.FieldInfo field in owner.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance))
+					if (field.FieldType == typeof(SpriteData[]))
+						Assert.All((SpriteData[])field.GetValue(owner), frame => Assert.True(frame != null && frame.width > 0, field.Name));
+		}
+	}
+
 	public class HighScoreTests
 	{
 		static readonly string[] Table = { "AAA900", "BBB800", "CCC700", "DDD600", "EEE500", "FFF400", "GGG300", "HHH200", "III100", "JJJ50" };
