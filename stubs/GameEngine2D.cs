@@ -58,12 +58,13 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D
 
 	public class Node
 	{
-		public int Order { get; private set; }
 		public List<Node> Children { get; } = new List<Node>();
 
+		/// <summary>
+		/// The order only sets the drawing order, and nothing is drawn.
+		/// </summary>
 		public void AddChild(Node child, int order = 0)
 		{
-			child.Order = order;
 			Children.Add(child);
 		}
 
