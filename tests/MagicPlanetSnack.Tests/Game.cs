@@ -118,6 +118,17 @@ namespace MagicPlanetSnack.Tests
 			Frames(1);
 		}
 
+		/// <summary>
+		/// Ends the current stretch at once, so one frame starts the planet's stretch that follows
+		/// the given one (after the last, a new planet).
+		/// </summary>
+		public static void StartStretchAfter(MPSGameData data, int stretch)
+		{
+			SetField(data, "m_currType", stretch);
+			data.RowsSpawned = 999;
+			Frames(1);
+		}
+
 		public static string Zone(SoundManager sound)
 		{
 			sound.UpdateBGM();

@@ -204,14 +204,10 @@ namespace MagicPlanetSnack.Tests
 			data.TileSpeed = 22.0f;
 			data.Score = 4321;
 			Game.SetField(data, "m_planetNum", 4);
-			Game.SetField(data, "m_currType", 22);
-			data.RowsSpawned = 999;
-			Game.Frames(1);
+			Game.StartStretchAfter(data, 22);
 			Assert.Contains("FINAL WORLD", Game.Texts());
 
-			Game.SetField(data, "m_currType", 9);
-			data.RowsSpawned = 999;
-			Game.Frames(1);
+			Game.StartStretchAfter(data, 9);
 			Assert.Single(data.BoardEnts.OfType<Boss>());
 			for (int i = 0; i < 3000 && !(bool)Game.Field(data, "m_endTriggered"); i++)
 				Game.Frames(1, "Up");

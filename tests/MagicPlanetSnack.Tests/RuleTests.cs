@@ -154,9 +154,7 @@ namespace MagicPlanetSnack.Tests
 		{
 			MPSGameData data = Game.Play();
 			data.TileSpeed = 22.0f;
-			Game.SetField(data, "m_currType", 9);
-			data.RowsSpawned = 999;
-			Game.Frames(1);
+			Game.StartStretchAfter(data, 9);
 			data.TileSpeed = 0.0f;
 			Boss boss = data.BoardEnts.OfType<Boss>().Single();
 			EatMeTile[] tvs = data.BoardEnts.OfType<EatMeTile>().ToArray();
@@ -233,9 +231,7 @@ namespace MagicPlanetSnack.Tests
 		{
 			MPSGameData data = Game.Play();
 			Assert.Equal(0.0f, data.CurrTrollChance);
-			Game.SetField(data, "m_currType", 22);
-			data.RowsSpawned = 999;
-			Game.Frames(1);
+			Game.StartStretchAfter(data, 22);
 			Assert.Equal(0.01f, data.CurrTrollChance);
 
 			Troll troll = new Troll(data, Game.Scene, data.Player.Pos + new Vector2(0.0f, 0.5f + 2 * data.TileHeight));
@@ -251,9 +247,7 @@ namespace MagicPlanetSnack.Tests
 		public void WizardBombsFallFromTheCityStretchUntilTheSurfaceAndBlowTilesAway()
 		{
 			MPSGameData data = Game.Play();
-			Game.SetField(data, "m_currType", 3);
-			data.RowsSpawned = 999;
-			Game.Frames(1);
+			Game.StartStretchAfter(data, 3);
 			Assert.Equal(TileType.TILE_SURF_REV, data.TileToSpawn);
 			Assert.True(data.DropWizBombs);
 
@@ -271,9 +265,7 @@ namespace MagicPlanetSnack.Tests
 			Assert.DoesNotContain(bomb, data.BoardEnts);
 			Assert.Contains(tiles, t => t.Type == TileType.TILE_USED);
 
-			Game.SetField(data, "m_currType", 16);
-			data.RowsSpawned = 999;
-			Game.Frames(1);
+			Game.StartStretchAfter(data, 16);
 			Assert.Equal(TileType.TILE_SURF, data.TileToSpawn);
 			Assert.False(data.DropWizBombs);
 		}
