@@ -30,10 +30,10 @@ namespace MagicPlanetSnack
 		}
 		
 		/*Example in file:
-		mud_rd_4w 864 0 144 160
-  		mud_rd_4w_b 1008 0 144 160
-  		mud_rd_4w_c 1152 0 144 160
-  		mud_rd_4w_d 0 160 144 160*/
+		mud_rd_4w = 864 0 144 160
+  		mud_rd_4w_b = 1008 0 144 160
+  		mud_rd_4w_c = 1152 0 144 160
+  		mud_rd_4w_d = 0 160 144 160*/
 		
 		public bool LoadSpriteSheet(string fileName)
 		{
@@ -43,14 +43,14 @@ namespace MagicPlanetSnack
 			
 			if(File.Exists(fileName))
 			{
-   		 		FileStream hFile = File.OpenRead(fileName);
+   		 		using FileStream hFile = File.OpenRead(fileName);
                 if (hFile != null)
        			{
             	    while (hFile.Position != hFile.Length)
             	    {
 						string tempString = "";
 						char c = (char)hFile.ReadByte();
-						while (c != ' ' && c != '\n')
+						while (c != ' ' && c != '\n' && c != '\uffff')
 						{
 							tempString += c;
 							c = (char)hFile.ReadByte();
@@ -62,10 +62,15 @@ namespace MagicPlanetSnack
 						
 						SpriteData t = new SpriteData();
 						t.name = tempString;
-						t.x = GetInt(hFile);
-						t.y = GetInt(hFile);
-						t.width = GetInt(hFile);
-						t.height = GetInt(hFile);
+						try {
+							t.x = GetInt(hFile);
+							t.y = GetInt(hFile);
+							t.width = GetInt(hFile);
+							t.height = GetInt(hFile);
+						} catch (System.FormatException) {
+							// A blank line or a missing number ends the load; lines read before it stay.
+							return false;
+						}
 						m_spriteData.Add(t);
 						
             	    }
