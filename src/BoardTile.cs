@@ -271,10 +271,9 @@ namespace MagicPlanetSnack {
                 Pos += new Vector2(0, m_data.Rows*32*m_basePixelSize);
                 RespawnTile(m_data.TileToSpawn, true);
                 m_data.RespawnCounter += 1;
-                // RowsSpawned advances each time the counter climbs from 1 to Columns - 1. With
-                // Columns 10 that is every eight respawns.
-                if (m_data.RespawnCounter == m_data.Columns - 1) {
-                    m_data.RespawnCounter = 1;
+                // RowsSpawned advances once per full row, each time the counter reaches Columns.
+                if (m_data.RespawnCounter == m_data.Columns) {
+                    m_data.RespawnCounter = 0;
                     m_data.RowsSpawned += 1;
                 }
             }
@@ -286,7 +285,7 @@ namespace MagicPlanetSnack {
             if (destroyBackground && m_backgroundEnt != null) m_backgroundEnt.Destroy();
             // This check comes before the type switch below, which turns eaten tiles into
             // TILE_USED. The m_type test keeps a tile from scoring twice.
-            if (wasPlayer && m_data.SnackMode && m_baseType != TileType.TILE_EMPTY && m_type != TileType.TILE_USED && m_baseType != TileType.TILE_PURPLE_TO_SKY && m_baseType != TileType.TILE_PURPLE_TO_SPACE && m_baseType != TileType.TILE_SKY && m_baseType != TileType.TILE_SKY_TO_PURPLE && m_baseType != TileType.TILE_CITY && m_baseType != TileType.TILE_CITY_REV) {
+            if (wasPlayer && m_data.SnackMode && m_baseType != TileType.TILE_EMPTY && m_type != TileType.TILE_USED && m_baseType != TileType.TILE_SPACE_TO_PURPLE && m_baseType != TileType.TILE_PURPLE_TO_SKY && m_baseType != TileType.TILE_PURPLE_TO_SPACE && m_baseType != TileType.TILE_SKY && m_baseType != TileType.TILE_SKY_TO_PURPLE && m_baseType != TileType.TILE_CITY && m_baseType != TileType.TILE_CITY_REV) {
                 TextBoardEnt text = new TextBoardEnt("1000",FontName.small, m_data, ObjectType.TEXT, Director.Instance.CurrentScene, 4);
                 text.Pos = Pos;
                 text.SetDisplayTime(0.5f);
