@@ -75,7 +75,7 @@ namespace MagicPlanetSnack
 
 		public ExplosionSprite(MPSGameData data, Scene scene, SpriteData[] frames, float animSpeed, float delay = 0.0f) : base(data, ObjectType.BOSS, scene, 3)
 		{
-			SetTexture(data.SpriteSheet, null, scene);
+			SetTexture(data.SpriteSheet, frames[0], scene);
 			m_animSpeed = animSpeed;
 			m_frames = frames;
 			m_numFrames = frames.GetLength(0);
@@ -95,8 +95,7 @@ namespace MagicPlanetSnack
 			{
 				m_animTimer = 0.0f;
 				m_currAnimFrame++;
-				// Frame 0 is never set here, so the sprite shows the whole sprite sheet from the
-				// constructor until the first advance.
+				// Frame 0 is set by the constructor, so the first advance shows frame 1.
 				if(m_currAnimFrame >= m_numFrames)
 					DestroyBoardEnt();
 				else SetTexture(m_frames[m_currAnimFrame], Director.Instance.CurrentScene, 2048.0f, 2048.0f);
