@@ -34,6 +34,7 @@ namespace MagicPlanetSnack
 			public double stopTime;
 		}
 		
+		private Bgm m_bgm;
 		private Sce.PlayStation.Core.Audio.BgmPlayer m_bgmPlayer;
 		private Sound[] m_sounds;
 		private SoundPlayer[] m_soundPlayers;
@@ -62,7 +63,7 @@ namespace MagicPlanetSnack
 		
 		public void Initialize()
 		{
-			Bgm bgm = new Bgm("Application/music/allmusic.mp3");
+			m_bgm = new Bgm("Application/music/allmusic.mp3");
 			
 			//setup start and stop of each bgm
 			m_bgmSheetInfos = new BgmSheetInfo[4];
@@ -77,7 +78,7 @@ namespace MagicPlanetSnack
 			else if(MPSSettings.Instance.Music == 3) m_bgmSheetInfos[2] = new BgmSheetInfo(412.261, 468.709);
 			m_bgmSheetInfos[3] = new BgmSheetInfo(9.600, 21.400);
 			
-			m_bgmPlayer = bgm.CreatePlayer();
+			m_bgmPlayer = m_bgm.CreatePlayer();
 			
 			// The size must be at least MPSSounds.NumSounds, because the player loop below
 			// calls CreatePlayer on every index up to that count.
@@ -133,8 +134,8 @@ namespace MagicPlanetSnack
 		}
 		
 		/// <summary>
-		/// Without allowOverlap, a sound that is already playing is left alone and not restarted.
-		/// cutOff is checked only after that early return, so it never stops anything.
+		/// Without allowOverlap, a sound that is already playing is left alone and not restarted,
+		/// unless cutOff is set, which stops it and plays it again.
 		/// </summary>
 		public void PlaySound(MPSSounds soundToPlay, float volume = 0.15f, bool allowOverlap = false, bool cutOff = false)
 		{
@@ -143,7 +144,7 @@ namespace MagicPlanetSnack
 			
 			if(!allowOverlap)
 			{
-				if(m_soundPlayers[(int)soundToPlay].Status == SoundStatus.Playing)
+				if(m_soundPlayers[(int)soundToPlay].Status == SoundStatus.Playing && !cutOff)
 					return;
 				if(cutOff)
 				{
@@ -168,7 +169,8 @@ namespace MagicPlanetSnack
 			if(MPSSettings.Instance.DebugMode == 3)
 				return;
 				
-			m_lastMusicZone = m_currMusicZone;
+			if(m_currMusicZone != MPSMusicZones.Hyper)
+				m_lastMusicZone = m_currMusicZone;
 			m_bgmPlayer.Pause();
 			m_bgmPlayer.Time = m_bgmPositions[(int)m_currMusicZone];
 			m_bgmPlayer.Play();
@@ -190,7 +192,8 @@ namespace MagicPlanetSnack
 				return;
 			m_hyperMusicPlaying = true;
 			m_bgmPositions[(int)m_currMusicZone] = m_bgmPlayer.Time;
-			m_lastMusicZone = m_currMusicZone;
+			if(m_currMusicZone != MPSMusicZones.Hyper)
+				m_lastMusicZone = m_currMusicZone;
 			m_currMusicZone = MPSMusicZones.Hyper;
 			m_bgmPlayer.Loop = true;
 			m_bgmPlayer.Pause();
@@ -295,6 +298,7 @@ namespace MagicPlanetSnack
 			{
 				m_bgmPlayer.Stop();
 				m_bgmPlayer.Dispose();
+				m_bgm.Dispose();
 			}
 			for(int i = 0; i < m_sounds.Length; ++i)
 			{
