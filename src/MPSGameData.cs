@@ -963,6 +963,7 @@ namespace MagicPlanetSnack
 					{
 						bossSelect = (int)(m_rand.Next() % m_bossesSpawned.GetLength(0));
 					}
+					m_bossesSpawned[bossSelect] = true;
 					boss.BossType = (BossType)bossSelect;
 					
 					m_soundManager.SwitchMusicZone(MPSMusicZones.InnerSpace);
@@ -1058,10 +1059,10 @@ namespace MagicPlanetSnack
 			
 			public List<BoardTile> CheckTileCollision(Vector2 pos, float halfWidth, float halfHeight)
 			{
-				// In DebugMode 2 this returns null, not an empty list. Otherwise it collects every
+				// In DebugMode 2 this returns an empty list. Otherwise it collects every
 				// non-TILE_USED tile that overlaps the box at pos with half extents halfWidth and
 				// halfHeight.
-				if(MPSSettings.Instance.DebugMode == 2) return null;
+				if(MPSSettings.Instance.DebugMode == 2) return new List<BoardTile>();
 				List<BoardTile> list = new List<BoardTile>();
 				for(int r = 0; r < rows; r++)
 				{
