@@ -73,6 +73,8 @@ namespace MagicPlanetSnack
 			
 			// Music is stored as 0 to 3 and shown as 1 to 4.
 			m_menuStrings[1] = "Music " + (MPSSettings.Instance.Music+1).ToString();
+			if(MPSSettings.Instance.Vertical)
+				m_menuStrings[0] = "Hotdog";
 			
 			UpdateMenuOptions();
 				

@@ -22,9 +22,17 @@ namespace MagicPlanetSnack
 			}
 			set {
 				base.Pos = value;
-				for(int i = 0; i < m_numEnts; i++)
+				// Lines are laid out as in the constructor: a newline restarts the column one glyph in
+				// and moves down one unit.
+				int column = 0, row = 0;
+				for(int i = 0; i < m_numEnts; i++, column++)
 					if(m_ents[i]!=null)
-						m_ents[i].Pos = new Vector2(base.Pos.X + i * m_ents[i].PixelSize.X * m_basePixelSize , base.Pos.Y);
+						m_ents[i].Pos = new Vector2(base.Pos.X + column * m_ents[i].PixelSize.X * m_basePixelSize , base.Pos.Y - row);
+					else
+					{
+						column = 0;
+						row++;
+					}
 			}
 		}
 
