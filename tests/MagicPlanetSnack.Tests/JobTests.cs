@@ -102,6 +102,10 @@ namespace MagicPlanetSnack.Tests
 
 			Game.Press("Left", "Cross");
 			Assert.IsType<MPSTitleScreen>(Game.State);
+
+			// Opened again on the turned screen, it names the turned mode.
+			Game.Press("Left", "Cross");
+			Assert.Contains(">HOTDOG", Game.Texts());
 		}
 
 		[Fact]
@@ -243,6 +247,8 @@ namespace MagicPlanetSnack.Tests
 			for (int i = 0; i < 10; i++)
 				Game.Eat(data, TileType.TILE_BALL);
 			Assert.True(data.SnackMode);
+			Assert.Equal("Hyper", Game.Zone(data.SoundManager));
+			Game.Press("Start", "Start");
 			Assert.Equal("Hyper", Game.Zone(data.SoundManager));
 
 			Game.Frames(301);

@@ -23,6 +23,11 @@ namespace MagicPlanetSnack.Tests
 			Assert.Equal(4, loader.GetDataForImage("a").height);
 			Assert.Null(loader.GetDataForImage("long"));
 
+			// A blank line at the end stops the load with false; the lines before it stay.
+			File.WriteAllText(path, "a = 1 2 3 4\n\n");
+			Assert.False(loader.LoadSpriteSheet(path));
+			Assert.Equal(4, loader.GetDataForImage("a").height);
+
 			Assert.False(loader.LoadSpriteSheet(path + ".missing"));
 			Assert.Null(loader.GetDataForImage("a"));
 			File.Delete(path);
@@ -104,6 +109,7 @@ namespace MagicPlanetSnack.Tests
 			Assert.Equal(TileType.TILE_USED, Game.Probe(data).Type);
 			Assert.Contains("500", Game.Texts());
 			Assert.Contains(Game.Sprites(), s => s.Name == "hyper1_0");
+			Assert.Contains(Game.Sprites(), s => s.Name == "orb_get_0");
 
 			// The score floats up off the still board.
 			float y = Game.Sprites().First(s => s.Name == "small_font_21").Pos.Y;
@@ -125,6 +131,11 @@ namespace MagicPlanetSnack.Tests
 			Game.Probe(data).RespawnTile(TileType.TILE_MANTLE);
 			Assert.Contains(Game.Sprites(), s => s.Name.StartsWith("tiny"));
 			Game.Frames(1);
+			Assert.Equal(6000, data.Score);
+
+			// Sky gives nothing, however long the worm stays on it.
+			Game.Probe(data).RespawnTile(TileType.TILE_SPACE_TO_PURPLE);
+			Game.Frames(3);
 			Assert.Equal(6000, data.Score);
 
 			Game.Frames(300);
@@ -184,6 +195,20 @@ namespace MagicPlanetSnack.Tests
 			Game.Frames(1);
 			Assert.Equal(500 * tvs.Length + 60000, data.Score);
 			Assert.DoesNotContain(data.BoardEnts, e => e is Boss || e is BossHelper);
+		}
+
+		[Fact]
+		public void ABossThatHasBeenMetDoesNotComeAgain()
+		{
+			MPSGameData data = Game.Play();
+			bool[] spawned = Enumerable.Repeat(true, 17).ToArray();
+			spawned[3] = spawned[7] = false;
+			Game.SetField(data, "m_bossesSpawned", spawned);
+			data.TileSpeed = 22.0f;
+			Game.StartStretchAfter(data, 9);
+			BossType first = data.BoardEnts.OfType<Boss>().Single().BossType;
+			Game.StartStretchAfter(data, 9);
+			Assert.NotEqual(first, data.BoardEnts.OfType<Boss>().Last().BossType);
 		}
 
 		[Fact]
@@ -388,6 +413,7 @@ namespace MagicPlanetSnack.Tests
 			Assert.Equal(9.6, Game.MusicTime(sound), 3);
 			sound.SwitchMusicZone(MPSMusicZones.InnerSpace);
 			Assert.Equal("Hyper", Game.Zone(sound));
+			sound.StartHyperMusic();
 			sound.StopHyperMusic();
 			Assert.Equal("InnerSpace", Game.Zone(sound));
 			sound.ShutDown();
