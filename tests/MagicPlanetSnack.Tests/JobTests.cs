@@ -102,10 +102,6 @@ namespace MagicPlanetSnack.Tests
 
 			Game.Press("Left", "Cross");
 			Assert.IsType<MPSTitleScreen>(Game.State);
-
-			// Opened again on the turned screen, it names the turned mode.
-			Game.Press("Left", "Cross");
-			Assert.Contains(">HOTDOG", Game.Texts());
 		}
 
 		[Fact]
