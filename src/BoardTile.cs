@@ -268,7 +268,7 @@ namespace MagicPlanetSnack {
             // m_basePixelSize. It then takes the type now being spawned, with a background tile
             // behind it.
             if (Pos.Y < m_data.BottomY) {
-                Pos += new Vector2(0, m_data.Rows*32*m_basePixelSize);
+                Pos += new Vector2(0, m_data.Rows*m_data.TileHeightPixels*m_basePixelSize);
                 RespawnTile(m_data.TileToSpawn, true);
                 m_data.RespawnCounter += 1;
                 // RowsSpawned advances once per full row, each time the counter reaches Columns.

@@ -35,7 +35,7 @@ namespace MagicPlanetSnack
 				m_border.Height = m_tileHeight * rows;
 				m_bottomY = -(m_tileHeight)*rows*0.5f*m_gameScale;
 				
-				m_bossesSpawned = new bool[17];
+				m_bossesSpawned = new bool[(int)BossType.NUM_BOSSES];
 				for(int i = 0; i < m_bossesSpawned.GetLength(0); i++)
 				{
 					m_bossesSpawned[i] = false;
@@ -980,7 +980,7 @@ namespace MagicPlanetSnack
 					tmpBossHelperB.Pos = boss.Pos - new Vector2(TileWidthPixels * m_pixelSize * -3, 0);
 					boss.BossHelperA = tmpBossHelperA;
 					boss.BossHelperB = tmpBossHelperB;
-					int bossHelperType = m_rand.Next()%2;
+					int bossHelperType = m_rand.Next()%(int)BossHelperType.NUM_HELPER_TYPES;
 					tmpBossHelperA.BossHelperType = (BossHelperType)bossHelperType;
 					tmpBossHelperB.BossHelperType = (BossHelperType)bossHelperType;
 					

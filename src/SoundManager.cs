@@ -66,23 +66,21 @@ namespace MagicPlanetSnack
 			m_bgm = new Bgm("Application/music/allmusic.mp3");
 			
 			//setup start and stop of each bgm
-			m_bgmSheetInfos = new BgmSheetInfo[4];
-			m_bgmSheetInfos[0] = new BgmSheetInfo(0.100, 2.240);
-			m_bgmSheetInfos[1] = new BgmSheetInfo(5.25, 7.050);
-			// The Music setting picks the section for slot 2 and is read only here, so a change in
+			m_bgmSheetInfos = new BgmSheetInfo[(int)MPSMusicZones.NumMusicZones];
+			m_bgmSheetInfos[(int)MPSMusicZones.InnerSpace] = new BgmSheetInfo(0.100, 2.240);
+			m_bgmSheetInfos[(int)MPSMusicZones.OuterSpace] = new BgmSheetInfo(5.25, 7.050);
+			// The Music setting picks the Planet section and is read only here, so a change in
 			// the options menu takes effect only when Initialize runs again. A Music value outside
-			// 0 to 3 leaves slot 2 as 0 to 0.
-			if(MPSSettings.Instance.Music == 0) m_bgmSheetInfos[2] = new BgmSheetInfo(33.143, 94.700);
-			else if(MPSSettings.Instance.Music == 1) m_bgmSheetInfos[2] = new BgmSheetInfo(156.284, 240.278);
-			else if(MPSSettings.Instance.Music == 2) m_bgmSheetInfos[2] = new BgmSheetInfo(284.273, 348.267);
-			else if(MPSSettings.Instance.Music == 3) m_bgmSheetInfos[2] = new BgmSheetInfo(412.261, 468.709);
-			m_bgmSheetInfos[3] = new BgmSheetInfo(9.600, 21.400);
+			// 0 to 3 leaves that section as 0 to 0.
+			if(MPSSettings.Instance.Music == 0) m_bgmSheetInfos[(int)MPSMusicZones.Planet] = new BgmSheetInfo(33.143, 94.700);
+			else if(MPSSettings.Instance.Music == 1) m_bgmSheetInfos[(int)MPSMusicZones.Planet] = new BgmSheetInfo(156.284, 240.278);
+			else if(MPSSettings.Instance.Music == 2) m_bgmSheetInfos[(int)MPSMusicZones.Planet] = new BgmSheetInfo(284.273, 348.267);
+			else if(MPSSettings.Instance.Music == 3) m_bgmSheetInfos[(int)MPSMusicZones.Planet] = new BgmSheetInfo(412.261, 468.709);
+			m_bgmSheetInfos[(int)MPSMusicZones.Hyper] = new BgmSheetInfo(9.600, 21.400);
 			
 			m_bgmPlayer = m_bgm.CreatePlayer();
 			
-			// The size must be at least MPSSounds.NumSounds, because the player loop below
-			// calls CreatePlayer on every index up to that count.
-			m_sounds = new Sound[23];
+			m_sounds = new Sound[(int)MPSSounds.NumSounds];
 			m_sounds[(int)MPSSounds.AltDeath] = new Sound("Application/sound/alt_death.wav");
 			m_sounds[(int)MPSSounds.Death] = new Sound("Application/sound/death.wav");
 			m_sounds[(int)MPSSounds.ExplodeBass] = new Sound("Application/sound/explode_bass.wav");
@@ -108,8 +106,8 @@ namespace MagicPlanetSnack
 			m_sounds[(int)MPSSounds.FenreTro] = new Sound("Application/sound/fenviriaintro.wav");
 			
 			// Each zone first resumes from the start of its own section.
-			m_bgmPositions = new double[4];
-			for(int i = 0; i < 4; ++i)
+			m_bgmPositions = new double[(int)MPSMusicZones.NumMusicZones];
+			for(int i = 0; i < (int)MPSMusicZones.NumMusicZones; ++i)
 				m_bgmPositions[i] = m_bgmSheetInfos[i].startTime;
 			
 			m_soundPlayers = new SoundPlayer[(int)MPSSounds.NumSounds];
@@ -197,7 +195,7 @@ namespace MagicPlanetSnack
 			m_currMusicZone = MPSMusicZones.Hyper;
 			m_bgmPlayer.Loop = true;
 			m_bgmPlayer.Pause();
-			m_bgmPlayer.Time = m_bgmSheetInfos[3].startTime;
+			m_bgmPlayer.Time = m_bgmSheetInfos[(int)MPSMusicZones.Hyper].startTime;
 			m_bgmPlayer.Play();
 		}
 		
