@@ -48,7 +48,6 @@ namespace MagicPlanetSnack
 
 		public static void Update ()
 		{
-			GamePadData gamePadData = GamePad.GetData (0);
 			Director.Instance.Update();
 
 			// Time step is seconds of director time since the previous frame; it is taken before

@@ -43,7 +43,7 @@ namespace MagicPlanetSnack {
 		/// <summary>
 		/// The tile is created without a texture; RespawnTile picks the type and texture.
 		/// </summary>
-		public BoardTile(TileType type, MPSGameData data, Scene scene, int layer = 0) : base((Texture2D)null, null, 1.0f, 1.0f, data.SpriteList, layer) {
+		public BoardTile(TileType type, MPSGameData data, Scene scene, int layer = 0) : base(null, null, 1.0f, 1.0f, data.SpriteList, layer) {
             m_data = data;
             SetTexture(m_data.SpriteSheet, m_spriteData, m_data.SpriteList);
             RespawnTile(type);
@@ -80,7 +80,7 @@ namespace MagicPlanetSnack {
                 // The troll roll happens even when a hazard was placed, so a troll can start on a
                 // lava or orb tile.
                 if (m_data.Rand.NextDouble() < m_data.CurrTrollChance) {
-                    Troll troll = new Troll(m_data, Director.Instance.CurrentScene,Pos);
+                    new Troll(m_data, Director.Instance.CurrentScene,Pos);
                 }
             }
             else if (type == TileType.TILE_CRUST) {
@@ -99,7 +99,7 @@ namespace MagicPlanetSnack {
                     m_backgroundEnt.Pos = Pos;
                 }
                 if (m_data.Rand.NextDouble() < m_data.CurrTrollChance) {
-                    Troll troll = new Troll(m_data, Director.Instance.CurrentScene,Pos);
+                    new Troll(m_data, Director.Instance.CurrentScene,Pos);
                 }
             }
             else if (type == TileType.TILE_MANTLE) {
@@ -118,7 +118,7 @@ namespace MagicPlanetSnack {
                     m_backgroundEnt.Pos = Pos;
                 }
                 if (m_data.Rand.NextDouble() < m_data.CurrTrollChance) {
-                    Troll troll = new Troll(m_data, Director.Instance.CurrentScene, Pos);
+                    new Troll(m_data, Director.Instance.CurrentScene, Pos);
                 }
             }
             else if (type == TileType.TILE_CRUST_TO_MANTLE) {
@@ -148,7 +148,7 @@ namespace MagicPlanetSnack {
                     m_backgroundEnt.Pos = Pos;
                 }
                 if (m_data.Rand.NextDouble() < m_data.CurrTrollChance) {
-                    Troll troll = new Troll(m_data, Director.Instance.CurrentScene, Pos);
+                    new Troll(m_data, Director.Instance.CurrentScene, Pos);
                 }
             }
             else if (type == TileType.TILE_CORE_TO_MANTLE) {
@@ -176,7 +176,7 @@ namespace MagicPlanetSnack {
                     m_backgroundEnt.Pos = Pos;
                 }
                 if (m_data.Rand.NextDouble() < m_data.CurrTrollChance) {
-                    Troll troll = new Troll(m_data, Director.Instance.CurrentScene, Pos);
+                    new Troll(m_data, Director.Instance.CurrentScene, Pos);
                 }
             }
             else if (type == TileType.TILE_USED) SetTexture(m_data.UsedTileTextures[m_data.Rand.Next() % 4], Director.Instance.CurrentScene, 2048, 2048);

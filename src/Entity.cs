@@ -85,12 +85,10 @@ namespace MagicPlanetSnack
 
 			if (m_spriteData != null)
 			{
-				float m_pixelBase = m_basePixelSize;
-
 				m_sprite.Quad.T.X = m_spriteData.x;
 				m_sprite.Quad.T.Y = m_spriteData.y;
-				m_sprite.Quad.S.X = m_spriteData.width * m_pixelBase * m_scale.X;
-				m_sprite.Quad.S.Y = m_spriteData.height * m_pixelBase * m_scale.Y;
+				m_sprite.Quad.S.X = m_spriteData.width * m_basePixelSize * m_scale.X;
+				m_sprite.Quad.S.Y = m_spriteData.height * m_basePixelSize * m_scale.Y;
 			}
 		}
 
@@ -161,9 +159,8 @@ namespace MagicPlanetSnack
 			if (m_spriteData == null)
 				m_spriteData = SpriteData.Empty();
 
-			float m_pixelBase = m_basePixelSize;
-			m_sprite.Quad.S.X = m_spriteData.width * m_pixelBase * m_scale.X;
-			m_sprite.Quad.S.Y = (m_spriteData.height + 1) * m_pixelBase * m_scale.Y;
+			m_sprite.Quad.S.X = m_spriteData.width * m_basePixelSize * m_scale.X;
+			m_sprite.Quad.S.Y = (m_spriteData.height + 1) * m_basePixelSize * m_scale.Y;
 			// UV size is one texel short and the start is offset half a texel, e.g. x 10 width 32
 			// on 2048 gives T.X 10.5/2048, S.X 31/2048, keeping sampling inside the cell.
 			m_sprite.UV.S.X = (m_spriteData.width - 1) / sizeX;
@@ -173,8 +170,8 @@ namespace MagicPlanetSnack
 			// flipped and then moved down by the UV height.
 			m_sprite.UV.T.Y = (1.0f - m_spriteData.y / sizeY) - m_sprite.UV.S.Y;
 
-			m_pixelSize.X = (float)m_spriteData.width;
-			m_pixelSize.Y = (float)m_spriteData.height;
+			m_pixelSize.X = m_spriteData.width;
+			m_pixelSize.Y = m_spriteData.height;
 
 			m_sprite.CenterSprite();
 			m_sprite.Position = m_pos;

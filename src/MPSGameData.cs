@@ -835,7 +835,7 @@ namespace MagicPlanetSnack
 				{
 					// The menu rows sit at y = 1, 0 and -1, shifted left by half their width minus
 					// 0.5. The touch test accepts ±0.5 around each row's y.
-					m_pauseText[i].Pos = new Vector2(-(m_pauseText[i].GetWidth()/2 - 0.5f), (float)(-i+1));
+					m_pauseText[i].Pos = new Vector2(-(m_pauseText[i].GetWidth()/2 - 0.5f), -i+1);
 				}
 				
 				// There are two choices, 0 for Resume and 1 for Quit, and the selection wraps both
@@ -958,10 +958,10 @@ namespace MagicPlanetSnack
 					// m_bossesSpawned, so at least one slot must stay false or this loop never
 					// ends. The result is cast straight to BossType, so its range of 0 to 16 comes
 					// from the array length of 17.
-					int bossSelect = (int)(m_rand.Next() % m_bossesSpawned.GetLength(0));
+					int bossSelect = m_rand.Next() % m_bossesSpawned.GetLength(0);
 					while(m_bossesSpawned[bossSelect] == true)
 					{
-						bossSelect = (int)(m_rand.Next() % m_bossesSpawned.GetLength(0));
+						bossSelect = m_rand.Next() % m_bossesSpawned.GetLength(0);
 					}
 					m_bossesSpawned[bossSelect] = true;
 					boss.BossType = (BossType)bossSelect;

@@ -74,7 +74,7 @@ namespace MagicPlanetSnack
 					m_bgEnts[rows, cols] = new Entity(MPSAssets.Instance.SpriteSheetTexture, MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("stars"), 1.0f, 1.0f, Director.Instance.CurrentScene, -1);
 					// Columns are centred on x=0. With 8 columns the offsets run from -3.5 to 3.5
 					// tiles. Rows use integer division (6/2=3), so they sit at -3 to 2 tiles.
-					m_bgEnts[rows, cols].Pos = new Vector2(((float)cols - ((float)m_backgroundColumns - 1.0f)/ 2.0f) * m_bgEnts[rows, cols].PixelSize.X * MPSSettings.Instance.BasePixelSize, ((float)rows - m_backgroundRows/2) * m_bgEnts[rows, cols].PixelSize.Y * MPSSettings.Instance.BasePixelSize);					
+					m_bgEnts[rows, cols].Pos = new Vector2((cols - (m_backgroundColumns - 1.0f)/ 2.0f) * m_bgEnts[rows, cols].PixelSize.X * MPSSettings.Instance.BasePixelSize, (rows - m_backgroundRows/2) * m_bgEnts[rows, cols].PixelSize.Y * MPSSettings.Instance.BasePixelSize);					
 				}
 			}
 			
@@ -203,7 +203,7 @@ namespace MagicPlanetSnack
 			
 			// Scores are written before the scene is cleared.
 			SaveScores();
-			((Scene)Director.Instance.CurrentScene).RemoveAllChildren(true);
+			Director.Instance.CurrentScene.RemoveAllChildren(true);
 		}
 		
 		/// <summary>
@@ -295,7 +295,7 @@ namespace MagicPlanetSnack
 							hStream.WriteByte((byte)initial[j]);
 						}
 						
-						hStream.WriteByte((byte)10);
+						hStream.WriteByte(10);
 					}
 					
 					hStream.Close();
@@ -337,7 +337,7 @@ namespace MagicPlanetSnack
 							hStream.WriteByte((byte)m_scores[i].score.ToString()[j]);	
 						}
 						
-						hStream.WriteByte((byte)10);
+						hStream.WriteByte(10);
 					}
 					
 					hStream.Close();
@@ -418,7 +418,6 @@ namespace MagicPlanetSnack
 			for(int i = 0; i < m_numScores; i++)
 			{
 				string initialScoreText = "" ;
-				int currentInitials = i;
 				
 				initialScoreText = m_scores[i].initials;
 				
@@ -428,7 +427,7 @@ namespace MagicPlanetSnack
 				
 				initialScoreText += m_scores[i].score;
 				
-				m_highScoreText[i] = new TextObject(initialScoreText, FontName.med, m_textManager, Director.Instance.CurrentScene, new Vector2(-4, 3 + currentInitials * -1), 4);
+				m_highScoreText[i] = new TextObject(initialScoreText, FontName.med, m_textManager, Director.Instance.CurrentScene, new Vector2(-4, 3 + i * -1), 4);
 			}
 			
 		}

@@ -58,7 +58,7 @@ namespace MagicPlanetSnack
 					m_bgEnts[rows, cols] = new Entity(MPSAssets.Instance.SpriteSheetTexture, MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("stars"), 1.0f, 1.0f, Director.Instance.CurrentScene, -1);
 					// Same layout as the score screen but with 7 columns, giving offsets of -3 to
 					// 3 tiles, and the camera's pixel size as the scale.
-					m_bgEnts[rows, cols].Pos = new Vector2(((float)cols - ((float)m_backgroundColumns - 1.0f)/ 2.0f) * m_bgEnts[rows, cols].PixelSize.X * Director.Instance.CurrentScene.Camera2D.GetPixelSize(), ((float)rows - m_backgroundRows/2) * m_bgEnts[rows, cols].PixelSize.Y * Director.Instance.CurrentScene.Camera2D.GetPixelSize());					
+					m_bgEnts[rows, cols].Pos = new Vector2((cols - (m_backgroundColumns - 1.0f)/ 2.0f) * m_bgEnts[rows, cols].PixelSize.X * Director.Instance.CurrentScene.Camera2D.GetPixelSize(), (rows - m_backgroundRows/2) * m_bgEnts[rows, cols].PixelSize.Y * Director.Instance.CurrentScene.Camera2D.GetPixelSize());					
 				}
 			}
 			
@@ -201,7 +201,7 @@ namespace MagicPlanetSnack
 		
 		public void Exit()
 		{
-			((Scene)Director.Instance.CurrentScene).RemoveAllChildren(true);
+			Director.Instance.CurrentScene.RemoveAllChildren(true);
 		}
 	}
 }

@@ -35,7 +35,7 @@ namespace MagicPlanetSnack
 		}
 		
 		private Bgm m_bgm;
-		private Sce.PlayStation.Core.Audio.BgmPlayer m_bgmPlayer;
+		private BgmPlayer m_bgmPlayer;
 		private Sound[] m_sounds;
 		private SoundPlayer[] m_soundPlayers;
 		

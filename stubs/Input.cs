@@ -75,26 +75,6 @@ namespace Sce.PlayStation.Core.Input
 		R = 512,
 		Start = 1024
 	}
-
-	public struct GamePadData
-	{
-		public GamePadButtons Held;
-		public GamePadButtons Pressed;
-		public Vector2 AnalogLeft;
-	}
-
-	public static class GamePad
-	{
-		public static GamePadData GetData(int index)
-		{
-			return new GamePadData
-			{
-				Held = SystemEvents.s_held,
-				Pressed = SystemEvents.s_held & ~SystemEvents.s_heldBefore,
-				AnalogLeft = SystemEvents.s_stick
-			};
-		}
-	}
 }
 
 namespace Sce.PlayStation.HighLevel.GameEngine2D.Base
