@@ -53,8 +53,8 @@ namespace MagicPlanetSnack
                         m_data.Player.Splode(false);
                     if (m_type == ObjectType.SATELLITE)
                     {
-                        Satellite splode = new Satellite(m_data, m_scene);
-                        splode.Pos = new Vector2(0, 10);
+                        Satellite satellite = new Satellite(m_data, m_scene);
+                        satellite.Pos = new Vector2(0, 10);
                     }
                     // Bosses, shields, text and wiz bombs survive touching the player; every other
                     // type is flagged for removal.

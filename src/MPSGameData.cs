@@ -1144,9 +1144,9 @@ namespace MagicPlanetSnack
 			
 			public void UpdateLifeDisplay()
 			{
-				string hyperText = m_numLives.ToString();
+				string livesText = m_numLives.ToString();
 				if(m_lifeDisplay != null) m_lifeDisplay.Destroy();
-				m_lifeDisplay = new TextObject(hyperText, FontName.med, m_textManager, Director.Instance.CurrentScene, new Vector2(-4, -7), 5);
+				m_lifeDisplay = new TextObject(livesText, FontName.med, m_textManager, Director.Instance.CurrentScene, new Vector2(-4, -7), 5);
 			}
 			
 			public void UpdateFPSDisplay(float timeStep)

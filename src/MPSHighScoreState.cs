@@ -352,23 +352,23 @@ namespace MagicPlanetSnack
 		/// </summary>
 		private static int GetInt(FileStream hStream)
 		{
-			string lengthOfScore = "";
+			string digits = "";
 			char value = (char)hStream.ReadByte();
 			
 			while(value != ' ' && value != '\n' )
 			{
-				lengthOfScore = lengthOfScore + value;
+				digits = digits + value;
 				value = (char)hStream.ReadByte();
 				
 				//Reached end of the file
 				if(hStream.Position == hStream.Length)
 				{
-					lengthOfScore = lengthOfScore + value;
+					digits = digits + value;
 					break;		
 				}
 			}
 			
-			return int.Parse(lengthOfScore);
+			return int.Parse(digits);
 		}
 		
 		private static void SkipBytes(FileStream hStream, int bytesToSkip)

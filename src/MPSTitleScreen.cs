@@ -86,15 +86,15 @@ namespace MagicPlanetSnack
 						(row - m_backgroundRows / 2)* m_bgEnts[row, col].PixelSize.Y * MPSSettings.Instance.BasePixelSize);
 				}
 			}
-			var pad = new Entity(
+			var title = new Entity(
 				MPSAssets.Instance.SpriteSheetTexture,
 				null,
 				1, 1,
 				Director.Instance.CurrentScene,
 				(int)MPSSortLayers.GROUND_OBJECTS
 			);
-			pad.SetTexture(MPSAssets.Instance.SpriteSheetTexture, MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("title_0"), Director.Instance.CurrentScene);
-			pad.Pos = new Vector2(1, 0);
+			title.SetTexture(MPSAssets.Instance.SpriteSheetTexture, MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("title_0"), Director.Instance.CurrentScene);
+			title.Pos = new Vector2(1, 0);
 			m_textMagic_Planet = new TextObject(
 				"Magic planet",
 				FontName.med,

@@ -11,16 +11,16 @@ namespace MagicPlanetSnack
 		
 		private static int GetInt(FileStream hStream)
 		{
-			string tempString = "";
+			string digits = "";
 			char c = (char)hStream.ReadByte();
 			
 			while (c != ' ' && c != '\n' && c != '\uffff')
 			{
-				tempString += c;
+				digits += c;
 				c = (char)hStream.ReadByte();
 			}
 			
-			return int.Parse(tempString);
+			return int.Parse(digits);
 		}
 		
 		private static void SkipBytes(FileStream hStream, int bytesToSkip)
@@ -48,11 +48,11 @@ namespace MagicPlanetSnack
        			{
             	    while (hFile.Position != hFile.Length)
             	    {
-						string tempString = "";
+						string name = "";
 						char c = (char)hFile.ReadByte();
 						while (c != ' ' && c != '\n' && c != '\uffff')
 						{
-							tempString += c;
+							name += c;
 							c = (char)hFile.ReadByte();
 						}
 						
@@ -60,18 +60,18 @@ namespace MagicPlanetSnack
 						// that much separator before x.
 						SkipBytes(hFile, 2);
 						
-						SpriteData t = new SpriteData();
-						t.name = tempString;
+						SpriteData data = new SpriteData();
+						data.name = name;
 						try {
-							t.x = GetInt(hFile);
-							t.y = GetInt(hFile);
-							t.width = GetInt(hFile);
-							t.height = GetInt(hFile);
+							data.x = GetInt(hFile);
+							data.y = GetInt(hFile);
+							data.width = GetInt(hFile);
+							data.height = GetInt(hFile);
 						} catch (System.FormatException) {
 							// A blank line or a missing number ends the load; lines read before it stay.
 							return false;
 						}
-						m_spriteData.Add(t);
+						m_spriteData.Add(data);
 						
             	    }
        			}

@@ -54,8 +54,8 @@ namespace MagicPlanetSnack
 			m_textManager = textManager;
 			m_numEnts = sentence.Length;
 			m_ents = new Entity[m_numEnts];
-			int newlineCounter = 0;
-			int symbolCount = 0;
+			int column = 0;
+			int row = 0;
 			for(int i = 0; i < m_numEnts; i++)
 			{
 				if(sentence[i] == '\n')
@@ -64,17 +64,17 @@ namespace MagicPlanetSnack
 					// A newline restarts the column and moves the next glyphs down one unit; it is
 					// set to zero and then incremented to 1 below, so the next line starts one
 					// glyph width in.
-					newlineCounter = 0;
-					symbolCount++;
+					column = 0;
+					row++;
 				}
 				else
 				{
 					if(font == FontName.small)	m_ents[i] = new Entity(MPSAssets.Instance.SpriteSheetTexture, m_textManager.SmallFontTextures[sentence[i]-32] , 1, 1, scene, layer);
 					if(font == FontName.med)		m_ents[i] = new Entity(MPSAssets.Instance.SpriteSheetTexture, m_textManager.MedFontTextures[sentence[i]-32] , 1, 1, scene, layer);
 					if(font == FontName.large)		m_ents[i] = new Entity(MPSAssets.Instance.SpriteSheetTexture, m_textManager.LargeFontTextures[sentence[i]-32] , 1, 1, scene, layer);
-					m_ents[i].Pos = new Vector2(pos.X + newlineCounter*m_ents[i].PixelSize.X*m_basePixelSize , pos.Y - symbolCount);
+					m_ents[i].Pos = new Vector2(pos.X + column*m_ents[i].PixelSize.X*m_basePixelSize , pos.Y - row);
 				}
-				newlineCounter++;
+				column++;
 			}
 		}
 

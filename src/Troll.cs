@@ -60,10 +60,10 @@ namespace MagicPlanetSnack
             m_data.SoundManager.PlaySound(MPSSounds.ExplodeBass, 0.15f, false, false);
             for (int i = 0; i < 8; ++i )
             {
-                ExplosionSprite temp = new ExplosionSprite(m_data, Director.Instance.CurrentScene, m_data.SplodeTextures, 30.0f, i*0.1f);
+                ExplosionSprite explosion = new ExplosionSprite(m_data, Director.Instance.CurrentScene, m_data.SplodeTextures, 30.0f, i*0.1f);
                 // Sprite i is offset at random by up to ±0.25*i on each axis, plus 0.5 up; sprite
                 // 0 sits at the centre plus 0.5.
-                temp.Pos = Pos + new Vector2( ( ( (float)m_data.Rand.NextDouble() ) - 0.5f ) * 2 * ( i*0.25f), ( ( (float)m_data.Rand.NextDouble() ) - 0.5f ) * 2 * (i*0.25f) + 0.5f);
+                explosion.Pos = Pos + new Vector2( ( ( (float)m_data.Rand.NextDouble() ) - 0.5f ) * 2 * ( i*0.25f), ( ( (float)m_data.Rand.NextDouble() ) - 0.5f ) * 2 * (i*0.25f) + 0.5f);
             }
             DestroyBoardEnt();
         }
