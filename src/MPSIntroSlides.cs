@@ -32,7 +32,7 @@ namespace MagicPlanetSnack
         Entity m_pictureEnt = null;
 
         //Where we draw our texts
-        TextObject[] m_textSnack;
+        TextObject[] m_slideTexts;
 
         //When to switch slides
         float m_slideTimer = 4.0f;
@@ -49,8 +49,8 @@ namespace MagicPlanetSnack
 
         Random m_random = new Random();
 
-        //Our switch statement for each slide
-        int m_currAnimNum = 0;
+        //The slide now showing
+        int m_currSlide = 0;
 
         //Our snack entities
         Entity[] m_images = null;
@@ -105,19 +105,19 @@ namespace MagicPlanetSnack
             m_pictureEnt = new Entity(MPSAssets.Instance.SpriteSheetTexture, null, 1.0f, 1.0f, Director.Instance.CurrentScene, 1);
             m_pictureEnt.SetTexture(MPSAssets.Instance.SpriteSheetTexture, m_currAnimation[0], Director.Instance.CurrentScene);
 
-            m_textSnack = new TextObject[3];
-            m_textSnack[0] = new TextObject("YOU ARE", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+            m_slideTexts = new TextObject[3];
+            m_slideTexts[0] = new TextObject("YOU ARE", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
             // Text X is minus half its own width, which centres it; Y gives one row per line, from
             // 1 down to -1.
-            m_textSnack[0].Pos = new Vector2(-m_textSnack[0].GetWidth() / 2.0f + m_tileWidth / 2.0f, 1);
-            m_textSnack[1] = new TextObject("A", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-            m_textSnack[1].Pos = new Vector2(-m_textSnack[1].GetWidth() / 2.0f + m_tileWidth / 2.0f, 0);
-            m_textSnack[2] = new TextObject("WIZARD!", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-            m_textSnack[2].Pos = new Vector2(-m_textSnack[2].GetWidth() / 2.0f + m_tileWidth / 2.0f, -1);
+            m_slideTexts[0].Pos = new Vector2(-m_slideTexts[0].GetWidth() / 2.0f + m_tileWidth / 2.0f, 1);
+            m_slideTexts[1] = new TextObject("A", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+            m_slideTexts[1].Pos = new Vector2(-m_slideTexts[1].GetWidth() / 2.0f + m_tileWidth / 2.0f, 0);
+            m_slideTexts[2] = new TextObject("WIZARD!", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+            m_slideTexts[2].Pos = new Vector2(-m_slideTexts[2].GetWidth() / 2.0f + m_tileWidth / 2.0f, -1);
         }
 
         /// <summary>
-        /// Runs the slide sequence. m_currAnimNum steps 0 to 3, each slide lasting four seconds
+        /// Runs the slide sequence. m_currSlide steps 0 to 3, each slide lasting four seconds
         /// except the table slide, which lasts eight. The last step hands over to the title screen.
         /// </summary>
         public void Update(float timeStep)
@@ -131,7 +131,7 @@ namespace MagicPlanetSnack
             m_animationTimer -= timeStep;
 
             //Wizard animation
-            if (m_animationTimer < 0 && m_currAnimNum < 3 && m_pictureEnt != null)
+            if (m_animationTimer < 0 && m_currSlide < 3 && m_pictureEnt != null)
             {
                 // Runs on the first three slides; Initialize creates the picture on the first
                 // frame.
@@ -160,49 +160,49 @@ namespace MagicPlanetSnack
                 m_slideTimer = 4;
 
                 //First slide switch
-                if (m_currAnimNum == 0)
+                if (m_currSlide == 0)
                 {
-                    // The previous slide's text must be destroyed before m_textSnack is replaced,
+                    // The previous slide's text must be destroyed before m_slideTexts is replaced,
                     // or the old objects stay in the scene with no reference left to them.
                     ClearText();
 
-                    m_textSnack = new TextObject[3];
-                    m_textSnack[0] = new TextObject("YOUR SPELL", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[0].Pos = new Vector2(-m_textSnack[0].GetWidth() / 2.0f + m_tileWidth / 2.0f, 1);
-                    m_textSnack[1] = new TextObject("HAS GONE", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[1].Pos = new Vector2(-m_textSnack[1].GetWidth() / 2.0f + m_tileWidth / 2.0f, 0);
-                    m_textSnack[2] = new TextObject("AWRY!", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[2].Pos = new Vector2(-m_textSnack[2].GetWidth() / 2.0f + m_tileWidth / 2.0f, -1f);
+                    m_slideTexts = new TextObject[3];
+                    m_slideTexts[0] = new TextObject("YOUR SPELL", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[0].Pos = new Vector2(-m_slideTexts[0].GetWidth() / 2.0f + m_tileWidth / 2.0f, 1);
+                    m_slideTexts[1] = new TextObject("HAS GONE", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[1].Pos = new Vector2(-m_slideTexts[1].GetWidth() / 2.0f + m_tileWidth / 2.0f, 0);
+                    m_slideTexts[2] = new TextObject("AWRY!", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[2].Pos = new Vector2(-m_slideTexts[2].GetWidth() / 2.0f + m_tileWidth / 2.0f, -1f);
 
-                    m_currAnimNum++;
+                    m_currSlide++;
                 }
-                else if (m_currAnimNum == 1)
+                else if (m_currSlide == 1)
                 {
                     ClearText();
 
-                    m_textSnack = new TextObject[5];
-                    m_textSnack[0] = new TextObject("YOU HAVE", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[0].Pos = new Vector2(-m_textSnack[0].GetWidth() / 2.0f + m_tileWidth / 2.0f, 2);
-                    m_textSnack[1] = new TextObject("CHANGED INTO", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[1].Pos = new Vector2(-m_textSnack[1].GetWidth() / 2.0f + m_tileWidth / 2.0f, 1);
-                    m_textSnack[2] = new TextObject("A GIANT", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[2].Pos = new Vector2(-m_textSnack[2].GetWidth() / 2.0f + m_tileWidth / 2.0f, -0);
-                    m_textSnack[3] = new TextObject("WORM.", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[3].Pos = new Vector2(-m_textSnack[3].GetWidth() / 2.0f + m_tileWidth / 2.0f, -1);
+                    m_slideTexts = new TextObject[5];
+                    m_slideTexts[0] = new TextObject("YOU HAVE", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[0].Pos = new Vector2(-m_slideTexts[0].GetWidth() / 2.0f + m_tileWidth / 2.0f, 2);
+                    m_slideTexts[1] = new TextObject("CHANGED INTO", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[1].Pos = new Vector2(-m_slideTexts[1].GetWidth() / 2.0f + m_tileWidth / 2.0f, 1);
+                    m_slideTexts[2] = new TextObject("A GIANT", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[2].Pos = new Vector2(-m_slideTexts[2].GetWidth() / 2.0f + m_tileWidth / 2.0f, -0);
+                    m_slideTexts[3] = new TextObject("WORM.", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[3].Pos = new Vector2(-m_slideTexts[3].GetWidth() / 2.0f + m_tileWidth / 2.0f, -1);
                     // The blank brackets frame the worm image, which takes this text's Y value.
-                    m_textSnack[4] = new TextObject("(   )", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[4] = new TextObject("(   )", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
                     // The line sits at -5, far below the others, leaving room for the image drawn
                     // inside it.
-                    m_textSnack[4].Pos = new Vector2(-m_textSnack[4].GetWidth() / 2.0f + m_tileWidth / 2.0f, -5);
+                    m_slideTexts[4].Pos = new Vector2(-m_slideTexts[4].GetWidth() / 2.0f + m_tileWidth / 2.0f, -5);
 
                     m_images = new Entity[1];
                     m_images[0] = new Entity(MPSAssets.Instance.SpriteSheetTexture,
                                 MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("attract_worm_0"), 1.0f, 1.0f, Director.Instance.CurrentScene, 2);
-                    m_images[0].Pos = new Vector2(0, m_textSnack[4].Pos.Y);
+                    m_images[0].Pos = new Vector2(0, m_slideTexts[4].Pos.Y);
 
-                    m_currAnimNum++;
+                    m_currSlide++;
                 }
-                else if (m_currAnimNum == 2)
+                else if (m_currSlide == 2)
                 {
                     // The point table holds the most text, so it stays on screen twice as long.
                     m_slideTimer = 8;
@@ -211,81 +211,81 @@ namespace MagicPlanetSnack
                     // Eight images, each paired with one or two text lines; the indexes must stay
                     // within these array sizes.
                     m_images = new Entity[8];
-                    m_textSnack = new TextObject[17];
-                    m_textSnack[0] = new TextObject("EAT:", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[0].Pos = new Vector2(-m_textSnack[0].GetWidth() / 2.0f + m_tileWidth / 2.0f, 7);
-                    m_textSnack[1] = new TextObject("DON'T EAT:", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[1].Pos = new Vector2(-m_textSnack[1].GetWidth() / 2.0f + m_tileWidth / 2.0f, -1);
+                    m_slideTexts = new TextObject[17];
+                    m_slideTexts[0] = new TextObject("EAT:", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[0].Pos = new Vector2(-m_slideTexts[0].GetWidth() / 2.0f + m_tileWidth / 2.0f, 7);
+                    m_slideTexts[1] = new TextObject("DON'T EAT:", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[1].Pos = new Vector2(-m_slideTexts[1].GetWidth() / 2.0f + m_tileWidth / 2.0f, -1);
 
                     m_images[0] = new Entity(MPSAssets.Instance.SpriteSheetTexture,
                                 MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("crust4_0"), 1.0f, 1.0f, Director.Instance.CurrentScene, 2);
                     // The left column of images sits at X -2.75 and its labels are shifted 3 to
                     // the left. The right column uses X 3.25 and a shift of 3 to the right.
                     m_images[0].Pos = new Vector2(-2.75f, 5);
-                    m_textSnack[2] = new TextObject("ORB:", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[2].Pos = new Vector2(-m_textSnack[2].GetWidth() / 2.0f + m_tileWidth / 2.0f - 3, 4);
-                    m_textSnack[3] = new TextObject("500 PTS", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[3].Pos = new Vector2(-m_textSnack[3].GetWidth() / 2.0f + m_tileWidth / 2.0f - 3, 3.5f);
+                    m_slideTexts[2] = new TextObject("ORB:", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[2].Pos = new Vector2(-m_slideTexts[2].GetWidth() / 2.0f + m_tileWidth / 2.0f - 3, 4);
+                    m_slideTexts[3] = new TextObject("500 PTS", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[3].Pos = new Vector2(-m_slideTexts[3].GetWidth() / 2.0f + m_tileWidth / 2.0f - 3, 3.5f);
 
                     m_images[1] = new Entity(MPSAssets.Instance.SpriteSheetTexture,
                         MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("tinypretzel"), 1.0f, 1.0f, Director.Instance.CurrentScene, 2);
                     m_images[1].Pos = new Vector2(-2.75f, 2);
-                    m_textSnack[4] = new TextObject("SNACK:", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[4].Pos = new Vector2(-m_textSnack[4].GetWidth() / 2.0f + m_tileWidth / 2.0f - 3, 1);
-                    m_textSnack[5] = new TextObject("1000 PTS", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[5].Pos = new Vector2(-m_textSnack[5].GetWidth() / 2.0f + m_tileWidth / 2.0f - 3, 0.5f);
+                    m_slideTexts[4] = new TextObject("SNACK:", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[4].Pos = new Vector2(-m_slideTexts[4].GetWidth() / 2.0f + m_tileWidth / 2.0f - 3, 1);
+                    m_slideTexts[5] = new TextObject("1000 PTS", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[5].Pos = new Vector2(-m_slideTexts[5].GetWidth() / 2.0f + m_tileWidth / 2.0f - 3, 0.5f);
 
                     m_images[2] = new Entity(MPSAssets.Instance.SpriteSheetTexture,
                         MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("lava_0"), 1.0f, 1.0f, Director.Instance.CurrentScene, 2);
                     m_images[2].Pos = new Vector2(-2.75f, -3.0f);
-                    m_textSnack[6] = new TextObject("LAVA", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[6].Pos = new Vector2(-m_textSnack[6].GetWidth() / 2.0f + m_tileWidth / 2.0f - 3, -4.0f);
+                    m_slideTexts[6] = new TextObject("LAVA", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[6].Pos = new Vector2(-m_slideTexts[6].GetWidth() / 2.0f + m_tileWidth / 2.0f - 3, -4.0f);
 
                     m_images[3] = new Entity(MPSAssets.Instance.SpriteSheetTexture,
                         MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("troll_sleep_0"), 1.0f, 1.0f, Director.Instance.CurrentScene, 2);
                     m_images[3].Pos = new Vector2(-2.75f, -6.0f);
-                    m_textSnack[7] = new TextObject("TROLL:", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[7].Pos = new Vector2(-m_textSnack[7].GetWidth() / 2.0f + m_tileWidth / 2.0f - 3, -7.0f);
-                    m_textSnack[8] = new TextObject("10000 PTS", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[8].Pos = new Vector2(-m_textSnack[8].GetWidth() / 2.0f + m_tileWidth / 2.0f - 3, -7.5f);
+                    m_slideTexts[7] = new TextObject("TROLL:", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[7].Pos = new Vector2(-m_slideTexts[7].GetWidth() / 2.0f + m_tileWidth / 2.0f - 3, -7.0f);
+                    m_slideTexts[8] = new TextObject("10000 PTS", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[8].Pos = new Vector2(-m_slideTexts[8].GetWidth() / 2.0f + m_tileWidth / 2.0f - 3, -7.5f);
 
                     m_images[4] = new Entity(MPSAssets.Instance.SpriteSheetTexture,
                                 MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("glitch_tv_0"), 1.0f, 1.0f, Director.Instance.CurrentScene, 2);
                     m_images[4].Pos = new Vector2(3.25f, 5);
-                    m_textSnack[9] = new TextObject("TV:", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[9].Pos = new Vector2(-m_textSnack[9].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, 4);
-                    m_textSnack[10] = new TextObject("500 PTS", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[10].Pos = new Vector2(-m_textSnack[10].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, 3.5f);
+                    m_slideTexts[9] = new TextObject("TV:", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[9].Pos = new Vector2(-m_slideTexts[9].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, 4);
+                    m_slideTexts[10] = new TextObject("500 PTS", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[10].Pos = new Vector2(-m_slideTexts[10].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, 3.5f);
 
                     m_images[5] = new Entity(MPSAssets.Instance.SpriteSheetTexture,
                         MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("unknown_0"), 1.0f, 1.0f, Director.Instance.CurrentScene, 2);
                     m_images[5].Pos = new Vector2(3.25f, 2);
-                    m_textSnack[11] = new TextObject("WIZARD:", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[11].Pos = new Vector2(-m_textSnack[11].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, 1);
-                    m_textSnack[12] = new TextObject("30000 PTS", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[12].Pos = new Vector2(-m_textSnack[12].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, 0.5f);
+                    m_slideTexts[11] = new TextObject("WIZARD:", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[11].Pos = new Vector2(-m_slideTexts[11].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, 1);
+                    m_slideTexts[12] = new TextObject("30000 PTS", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[12].Pos = new Vector2(-m_slideTexts[12].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, 0.5f);
 
                     m_images[6] = new Entity(MPSAssets.Instance.SpriteSheetTexture,
                         MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("cat_0"), 1.0f, 1.0f, Director.Instance.CurrentScene, 2);
                     m_images[6].Pos = new Vector2(3.25f, -3.0f);
-                    m_textSnack[13] = new TextObject("FAMILIAR", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[13].Pos = new Vector2(-m_textSnack[13].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, -4.0f);
-                    m_textSnack[14] = new TextObject("15000 PTS", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[14].Pos = new Vector2(-m_textSnack[14].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, -4.5f);
+                    m_slideTexts[13] = new TextObject("FAMILIAR", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[13].Pos = new Vector2(-m_slideTexts[13].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, -4.0f);
+                    m_slideTexts[14] = new TextObject("15000 PTS", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[14].Pos = new Vector2(-m_slideTexts[14].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, -4.5f);
 
                     m_images[7] = new Entity(MPSAssets.Instance.SpriteSheetTexture,
                         MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("satellite_0"), 1.0f, 1.0f, Director.Instance.CurrentScene, 2);
                     m_images[7].Pos = new Vector2(3.25f, -6.0f);
-                    m_textSnack[15] = new TextObject("SATELLITE:", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[15].Pos = new Vector2(-m_textSnack[15].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, -7.0f);
-                    m_textSnack[16] = new TextObject("15000 PTS", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-                    m_textSnack[16].Pos = new Vector2(-m_textSnack[16].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, -7.5f);
+                    m_slideTexts[15] = new TextObject("SATELLITE:", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[15].Pos = new Vector2(-m_slideTexts[15].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, -7.0f);
+                    m_slideTexts[16] = new TextObject("15000 PTS", FontName.small, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+                    m_slideTexts[16].Pos = new Vector2(-m_slideTexts[16].GetWidth() / 2.0f + m_tileWidth / 2.0f + 3, -7.5f);
 
-                    m_currAnimNum++;
+                    m_currSlide++;
                 }
-                else if (m_currAnimNum == 3)
+                else if (m_currSlide == 3)
                 {
-                    // After the table slide m_currAnimNum is 3, so the next timeout goes to the
+                    // After the table slide m_currSlide is 3, so the next timeout goes to the
                     // title screen instead of adding another slide.
                     AppMain.appMgr.ChangeState(new MPSTitleScreen(true));
                 }
@@ -311,13 +311,13 @@ namespace MagicPlanetSnack
         }
 
         /// <summary>
-        /// Destroys every current text object and image. It expects m_textSnack to be filled with
+        /// Destroys every current text object and image. It expects m_slideTexts to be filled with
         /// no null entries; image slots may be null.
         /// </summary>
         void ClearText()
         {
-            for (int i = 0; i < m_textSnack.Length; i++)
-                m_textSnack[i].Destroy();
+            for (int i = 0; i < m_slideTexts.Length; i++)
+                m_slideTexts[i].Destroy();
             if (m_images != null)
             {
                 for (int i = 0; i < m_images.Length; i++)

@@ -23,7 +23,7 @@ namespace MagicPlanetSnack
 		
 		float m_tileWidth;
 		
-		TextObject[] m_textSnack;
+		TextObject[] m_slideTexts;
 		
 		int m_backgroundRows = 6;
 		int m_backgroundColumns = 7;
@@ -33,7 +33,7 @@ namespace MagicPlanetSnack
 		
 		Random m_random = new Random();
 		
-		int m_currAnimNum = 0;
+		int m_currSlide = 0;
 		int m_score;
 		
 		public MPSSlideShowState(int score)
@@ -71,9 +71,9 @@ namespace MagicPlanetSnack
 			m_pictureEnt = new Entity(MPSAssets.Instance.SpriteSheetTexture, null, 1.0f, 1.0f, Director.Instance.CurrentScene, 1);
 			m_pictureEnt.SetTexture(MPSAssets.Instance.SpriteSheetTexture, m_currAnimation[0], Director.Instance.CurrentScene);
 			
-			m_textSnack = new TextObject[1];
-			m_textSnack[0] = new TextObject("WAIT!", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-			m_textSnack[0].Pos = new Vector2(-m_textSnack[0].GetWidth()/2.0f + m_tileWidth/2.0f, -5.0f);
+			m_slideTexts = new TextObject[1];
+			m_slideTexts[0] = new TextObject("WAIT!", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+			m_slideTexts[0].Pos = new Vector2(-m_slideTexts[0].GetWidth()/2.0f + m_tileWidth/2.0f, -5.0f);
 		}
 		
 		public void Update(float timeStep)
@@ -86,7 +86,7 @@ namespace MagicPlanetSnack
 			m_animationTimer -= timeStep;
 			// Frames keep cycling only through stages 0 to 2. After stage 2 destroys the picture,
 			// no new picture is built.
-			if(m_animationTimer < 0.0f && m_currAnimNum < 3)
+			if(m_animationTimer < 0.0f && m_currSlide < 3)
 			{
 				m_currentFrame++;
 				// Incrementing before the modulo keeps the index inside whichever frame array is
@@ -103,7 +103,7 @@ namespace MagicPlanetSnack
 			{
 				// Each press moves one stage forward. A newly chosen animation appears at the next
 				// frame tick, not immediately.
-				if (m_currAnimNum == 0)
+				if (m_currSlide == 0)
 				{
 					m_currAnimation = new SpriteData[4];
 					m_currAnimation[0] = MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("end2_0");
@@ -113,13 +113,13 @@ namespace MagicPlanetSnack
 
 					ClearText();
 					
-					m_textSnack = new TextObject[1];
-					m_textSnack[0] = new TextObject("(POOF)", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-					m_textSnack[0].Pos = new Vector2(-m_textSnack[0].GetWidth()/2.0f + m_tileWidth/2.0f, -5.0f);
+					m_slideTexts = new TextObject[1];
+					m_slideTexts[0] = new TextObject("(POOF)", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+					m_slideTexts[0].Pos = new Vector2(-m_slideTexts[0].GetWidth()/2.0f + m_tileWidth/2.0f, -5.0f);
 					
-					m_currAnimNum++;
+					m_currSlide++;
 				}
-				else if (m_currAnimNum == 1)
+				else if (m_currSlide == 1)
 				{
 					m_currAnimation = new SpriteData[3];
 					m_currAnimation[0] = MPSAssets.Instance.SpriteSheetLoader.GetDataForImage("end3_0");
@@ -128,45 +128,45 @@ namespace MagicPlanetSnack
 
 					ClearText();
 					
-					m_textSnack = new TextObject[1];
-					m_textSnack[0] = new TextObject("BEST FRIENDS!", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-					m_textSnack[0].Pos = new Vector2(-m_textSnack[0].GetWidth()/2.0f + m_tileWidth/2.0f, -5.0f);
+					m_slideTexts = new TextObject[1];
+					m_slideTexts[0] = new TextObject("BEST FRIENDS!", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+					m_slideTexts[0].Pos = new Vector2(-m_slideTexts[0].GetWidth()/2.0f + m_tileWidth/2.0f, -5.0f);
 					
-					m_currAnimNum++;
+					m_currSlide++;
 				}
-				else if (m_currAnimNum == 2)
+				else if (m_currSlide == 2)
 				{
 					m_pictureEnt.Destroy();
 					
 					ClearText();
 					
-					m_textSnack = new TextObject[3];
-					m_textSnack[0] = new TextObject("AND THEY ATE", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-					m_textSnack[0].Pos = new Vector2(-m_textSnack[0].GetWidth()/2.0f + m_tileWidth/2.0f, 1.0f);
+					m_slideTexts = new TextObject[3];
+					m_slideTexts[0] = new TextObject("AND THEY ATE", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+					m_slideTexts[0].Pos = new Vector2(-m_slideTexts[0].GetWidth()/2.0f + m_tileWidth/2.0f, 1.0f);
 					
-					m_textSnack[1] = new TextObject("THE ENTIRE", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-					m_textSnack[1].Pos = new Vector2(-m_textSnack[1].GetWidth()/2.0f + m_tileWidth/2.0f, 0.0f);
+					m_slideTexts[1] = new TextObject("THE ENTIRE", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+					m_slideTexts[1].Pos = new Vector2(-m_slideTexts[1].GetWidth()/2.0f + m_tileWidth/2.0f, 0.0f);
 					
-					m_textSnack[2] = new TextObject("UNIVERSE.", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-					m_textSnack[2].Pos = new Vector2(-m_textSnack[2].GetWidth()/2.0f + m_tileWidth/2.0f, -1.0f);
+					m_slideTexts[2] = new TextObject("UNIVERSE.", FontName.med, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+					m_slideTexts[2].Pos = new Vector2(-m_slideTexts[2].GetWidth()/2.0f + m_tileWidth/2.0f, -1.0f);
 					
-					m_currAnimNum++;
+					m_currSlide++;
 				}
-				else if (m_currAnimNum == 3)
+				else if (m_currSlide == 3)
 				{
 					ClearText();
 					
-					m_textSnack = new TextObject[3];
-					m_textSnack[0] = new TextObject("THE", FontName.large, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+					m_slideTexts = new TextObject[3];
+					m_slideTexts[0] = new TextObject("THE", FontName.large, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
 					// The large font uses a wider offset (tile/1.5) than the medium-font lines.
-					m_textSnack[0].Pos = new Vector2(-m_textSnack[0].GetWidth()/2.0f + m_tileWidth/1.5f, 1.0f);
+					m_slideTexts[0].Pos = new Vector2(-m_slideTexts[0].GetWidth()/2.0f + m_tileWidth/1.5f, 1.0f);
 					
-					m_textSnack[1] = new TextObject("END", FontName.large, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
-					m_textSnack[1].Pos = new Vector2(-m_textSnack[1].GetWidth()/2.0f + m_tileWidth/1.5f, -1.0f);
+					m_slideTexts[1] = new TextObject("END", FontName.large, m_textManager, Director.Instance.CurrentScene, Vector2.Zero, 4);
+					m_slideTexts[1].Pos = new Vector2(-m_slideTexts[1].GetWidth()/2.0f + m_tileWidth/1.5f, -1.0f);
 					
-					m_currAnimNum++;
+					m_currSlide++;
 				}
-				else if (m_currAnimNum == 4)
+				else if (m_currSlide == 4)
 				{
 					// The final stage waits for one more press before changing state.
 					AppMain.appMgr.ChangeState(new MPSHighScoreState(m_score));
@@ -195,8 +195,8 @@ namespace MagicPlanetSnack
 		/// </summary>
 		private void ClearText()
 		{
-			for (int i = 0; i < m_textSnack.Length; i++)
-				m_textSnack[i].Destroy();
+			for (int i = 0; i < m_slideTexts.Length; i++)
+				m_slideTexts[i].Destroy();
 		}
 		
 		public void Exit()
