@@ -1566,11 +1566,11 @@ namespace MagicPlanetSnack
 	
 			// **** PRIVATE FIELDS ****
 	
-			int screenHeight = 544;
 			/// <summary>
-			/// screenHeight is in pixels. Multiplied by m_pixelSize it gives world units, used for
-			/// the side-panel wrap.
+			/// In pixels. Multiplied by m_pixelSize it gives world units, used for the side-panel
+			/// wrap.
 			/// </summary>
+			int screenHeight = 544;
 			int m_score = 0;
 			int m_nextExtraLife = 100000;
 			int rows = 20;

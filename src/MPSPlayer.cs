@@ -8,8 +8,8 @@ using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 namespace MagicPlanetSnack
 {
 	/// <summary>
-	/// Player ship that steps between tile columns, gathers orbs toward snack mode, and respawns
-	/// with a short invincible spell after each hit.
+	/// The player's worm. It steps between tile columns, gathers orbs toward snack mode, and
+	/// respawns with a short invincible spell after each hit.
 	/// </summary>
 	public class MPSPlayer : Entity
 	{
@@ -81,7 +81,7 @@ namespace MagicPlanetSnack
 			
 			if (ControllerData.Instance.LeftKeyDown) //left arrow
 			{
-				// Only step to the next tile once the ship has reached or passed the current
+				// Only step to the next tile once the worm has reached or passed the current
 				// target, so a held key moves one tile at a time instead of racing ahead.
 				if (m_targetX >= Pos.X) m_targetTile--;
 				xDir = -1;
@@ -127,7 +127,7 @@ namespace MagicPlanetSnack
 			xDir = FMath.Sign(xMove);
 			float xMoveAmt = m_playerSpeed * timeStep * xDir;
 			
-			// Clamp the last step so the ship lands on the target instead of overshooting and
+			// Clamp the last step so the worm lands on the target instead of overshooting and
 			// jittering back and forth.
 			if (FMath.Abs(xMove) < FMath.Abs(xMoveAmt))
 				xMoveAmt = xMove;
@@ -177,7 +177,7 @@ namespace MagicPlanetSnack
 				
 				if (!m_data.SnackMode) m_data.SoundManager.PlaySound(MPSSounds.Invincible, 0.15f);
 				
-				// The aura follows the ship; it is created in MakeInvincible, so it exists
+				// The aura follows the worm; it is created in MakeInvincible, so it exists
 				// whenever m_isInvincible is true.
 				m_invincibilitySprite.Pos = Pos;
 				m_invincibilitySpriteAnimTimer += timeStep * m_invincibilitySpriteAnimSpeed;
