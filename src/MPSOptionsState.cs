@@ -72,9 +72,9 @@ namespace MagicPlanetSnack
 			m_menu = new TextObject[(int)MenuObjects.numMenuObjects];
 			
 			// Music is stored as 0 to 3 and shown as 1 to 4.
-			m_menuStrings[1] = "Music " + (MPSSettings.Instance.Music+1).ToString();
+			m_menuStrings[(int)MenuObjects.Music] = "Music " + (MPSSettings.Instance.Music+1).ToString();
 			if(MPSSettings.Instance.Vertical)
-				m_menuStrings[0] = "Hotdog";
+				m_menuStrings[(int)MenuObjects.ScreenMode] = "Hotdog";
 			
 			UpdateMenuOptions();
 				
@@ -122,7 +122,7 @@ namespace MagicPlanetSnack
 						ControllerData.Instance.TouchCoords.Y >
 						m_menu[i].Pos.Y  - (0.5f))
 					{
-						if(i == 1)
+						if(i == (int)MenuObjects.Music)
 						{
 							// Music cycles 0, 1, 2, 3, 0. SoundManager uses the new value only on
 							// its next Initialize.
@@ -131,19 +131,19 @@ namespace MagicPlanetSnack
 							{
 								MPSSettings.Instance.Music = 0;
 							}
-							m_menuStrings[1] = "Music " + (MPSSettings.Instance.Music+1).ToString();
+							m_menuStrings[(int)MenuObjects.Music] = "Music " + (MPSSettings.Instance.Music+1).ToString();
 							UpdateMenuOptions();
 						}
-						else if(i== 0)
+						else if(i== (int)MenuObjects.ScreenMode)
 						{
 							MPSSettings.Instance.Vertical = 
 								!MPSSettings.Instance.Vertical;
 							if(MPSSettings.Instance.Vertical)
-								m_menuStrings[0] = "Hotdog";
-							else m_menuStrings[0] = "Hamburger";					
+								m_menuStrings[(int)MenuObjects.ScreenMode] = "Hotdog";
+							else m_menuStrings[(int)MenuObjects.ScreenMode] = "Hamburger";					
 							UpdateMenuOptions();
 						}
-						else if(i == 2)
+						else if(i == (int)MenuObjects.Back)
 						{
 							AppMain.appMgr.ChangeState(
 								new MPSTitleScreen(false));
@@ -160,8 +160,8 @@ namespace MagicPlanetSnack
 				{
 					MPSSettings.Instance.Vertical = !MPSSettings.Instance.Vertical;
 					if(MPSSettings.Instance.Vertical)
-						m_menuStrings[0] = "Hotdog";
-					else m_menuStrings[0] = "Hamburger";
+						m_menuStrings[(int)MenuObjects.ScreenMode] = "Hotdog";
+					else m_menuStrings[(int)MenuObjects.ScreenMode] = "Hamburger";
 					UpdateMenuOptions();
 				}
 				else if(m_currObject == MenuObjects.Music)
@@ -171,7 +171,7 @@ namespace MagicPlanetSnack
 					{
 						MPSSettings.Instance.Music = 0;
 					}
-					m_menuStrings[1] = "Music " + (MPSSettings.Instance.Music+1).ToString();
+					m_menuStrings[(int)MenuObjects.Music] = "Music " + (MPSSettings.Instance.Music+1).ToString();
 					UpdateMenuOptions();
 				}
 			}
@@ -220,7 +220,7 @@ namespace MagicPlanetSnack
 				m_menu[i].Pos = new Vector2(-(m_menu[i].GetWidth() / 2.0f) + 0.5f, -i + m_menuOffsetY);
 			}
 			
-			m_menuStrings[1] =
+			m_menuStrings[(int)MenuObjects.Music] =
 				"Music " + (MPSSettings.Instance.Music+1).ToString();
 		}
 		

@@ -154,9 +154,9 @@ namespace MagicPlanetSnack
 						ControllerData.Instance.TouchCoords.Y > m_menu[i].Pos.Y - (0.5f)
 						)
 					{
-						if (i == 0) AppMain.appMgr.ChangeState(new MPSState());
-						else if (i == 1) AppMain.appMgr.ChangeState(new MPSOptionsState());
-						else if (i == 2) AppMain.appMgr.ChangeState(new MPSHighScoreState(0));
+						if (i == (int)MenuObjects.Start) AppMain.appMgr.ChangeState(new MPSState());
+						else if (i == (int)MenuObjects.Options) AppMain.appMgr.ChangeState(new MPSOptionsState());
+						else if (i == (int)MenuObjects.HighScores) AppMain.appMgr.ChangeState(new MPSHighScoreState(0));
 					}
 				}
 			}
